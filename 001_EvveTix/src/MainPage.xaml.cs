@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 
 namespace EvveTix
 {
@@ -86,7 +87,7 @@ namespace EvveTix
                 HeightRequest = 50,
                 WidthRequest = 320,
                 adUnitID = (Device.RuntimePlatform == Device.Android) ? "<android-ad-unit-id>" : (Device.RuntimePlatform == Device.iOS) ? "<ios-ad-unit-id>" : (Device.RuntimePlatform == Device.UWP) ? "Win" : String.Empty,
-                Size = AdControlView.Sizes.Banner
+                Size = AdControlView.Sizes.Standardbanner
             };            
             var stackLayout = new StackLayout
             {

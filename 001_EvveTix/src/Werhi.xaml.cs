@@ -2,7 +2,6 @@ using System;
 using EvveTix.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using System.Globalization;
 
 namespace EvveTix
 {

@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using EvveTix.Controls;
+using EvveTix.Host;
+using Xamarin.Forms;
+using Xunit;
+
+// Xamarin.Forms keeps the current application and the platform in static state.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EvveTix.Tests
+{
+    public class AppTests
+    {
+        readonly CarouselPage carousel;
+
+        public AppTests()
+        {
+            FormsPlatform.Init();
+            carousel = (CarouselPage)new App().MainPage;
+        }
+
+        /// <summary>
+        /// The views of type T under the element, in screen order.
+        /// </summary>
+        internal static T[] Find<T>(Element element) => Screen.Views(element).OfType<T>().ToArray();
+
+        internal static void Pick(Picker picker, object item) => picker.SelectedIndex = picker.Items.IndexOf(item.ToString());
+
+        [Fact]
+        public void OpensACarouselOfTheFourPagesInOrder()
+        {
+            Assert.Collection(carousel.Children,
+                page => Assert.IsType<Werhi>(page),
+                page => Assert.IsType<MainPage>(page),
+                page => Assert.IsType<MonthlyHolidaysPage>(page),
+                page => Assert.IsType<KabHabeshaNabJerenji>(((ContentPage)page).Content));
+        }
+
+        [Fact]
+        public void YearPageListsThePickedYearsFeastsWithTheirGregorianDates()
+        {
+            var page = carousel.Children[1];
+            Pick(Find<EletMeqeyeriControl>(page).Single(), 2017);
+
+            var texts = Find<Label>(page).Select(label => label.Text).ToList();
+            int easter = texts.IndexOf("ፋሲካ/ትንሳኤ-Easter");
+            Assert.Equal("ሚያዝያ 12,2017(" + new DateTime(2025, 4, 20).ToShortDateString() + ")", texts[easter + 1]);
+        }
+
+        [Fact]
+        public void MonthPageListsTheDaysOfTodaysMonthWithTodayWhiteOnBlue()
+        {
+            var today = EtGrDate.ToEth(new EtGrDate(DateTime.Now.Day, DateTime.Now.Month, DateTime.Now.Year));
+            var rows = Find<Label>(carousel.Children[2]).Skip(1).ToArray();
+
+            Assert.Equal(30, rows.Length);
+            for (int day = 1; day <= 30; day++)
+                Assert.StartsWith($" {day:00}/{today.Month:00}/{today.Year:0000} ", rows[day - 1].Text);
+            var highlighted = rows.Where(row => row.TextColor == Color.White && row.BackgroundColor == Color.Blue);
+            Assert.Same(rows[today.Day - 1], Assert.Single(highlighted));
+        }
+
+        [Fact]
+        public void ConverterMovesTheOtherRowBothWays()
+        {
+            var converter = ((ContentPage)carousel.Children[3]).Content;
+            // Ethiopian day, month and year, then Gregorian day, month and year.
+            var pickers = Find<EletMeqeyeriControl>(converter);
+            Label caption = Find<Label>(converter).Single(label => label.Text.Contains("ዓ.ም"));
+
+            Pick(pickers[2], 2011);
+            Pick(pickers[1], "ጳጉሜን");
+            Assert.Equal(6, pickers[0].Items.Count);
+            Assert.Equal(new object[] { 6, "September", 2019 }, pickers.Skip(3).Select(picker => picker.SelectedItem));
+            Assert.Equal("ጳጉሜን 1,2011 ዓ.ም - September 6,2019 ኣ.ኣ ", caption.Text);
+
+            Pick(pickers[2], 2012);
+            Pick(pickers[1], "መስከረም");
+            Pick(pickers[1], "ጳጉሜን");
+            Assert.Equal(5, pickers[0].Items.Count);
+
+            Pick(pickers[3], 1);
+            Pick(pickers[4], "March");
+            Pick(pickers[5], 2024);
+            Assert.Equal(new object[] { 22, "ለካቲት", 2016 }, pickers.Take(3).Select(picker => picker.SelectedItem));
+            Assert.Equal("ለካቲት 22,2016 ዓ.ም - March 1,2024 ኣ.ኣ ", caption.Text);
+        }
+    }
+}
