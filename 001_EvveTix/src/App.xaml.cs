@@ -7,6 +7,12 @@ namespace EvveTix
     {
         public App()
         {
+            // Read by the pages as dynamic resources: "background" and "TextColor" by the XAML
+            // pages and the year list, "TitleLabel" by the titles on iOS.
+            Resources["background"] = Color.White;
+            Resources["TextColor"] = Color.FromHex("#3C5AFD");
+            Resources["TitleLabel"] = Color.FromHex("#1EB003");
+
             CarouselPage page = new CarouselPage();
 
             // Pages appear in the order they are added, and swiping moves between them.

@@ -49,6 +49,21 @@ namespace EvveTix.Tests
         }
 
         [Fact]
+        public void YearPageHighlightsOnlyTheNextFeastAfterYearChanges()
+        {
+            var page = carousel.Children[1];
+            var picker = Find<EletMeqeyeriControl>(page).Single();
+            int year = (int)picker.SelectedItem;
+            Pick(picker, year + 1);
+            Pick(picker, year);
+
+            var labels = Find<Label>(Find<Grid>(page).Single());
+            var highlighted = Assert.Single(labels, label => label.TextColor == Color.White && label.BackgroundColor == Color.Blue);
+            Assert.All(labels.Where(label => label != highlighted), label =>
+                Assert.Equal((Color.FromHex("#3C5AFD"), Color.White), (label.TextColor, label.BackgroundColor)));
+        }
+
+        [Fact]
         public void MonthPageListsTheDaysOfTodaysMonthWithTodayWhiteOnBlue()
         {
             var today = EtGrDate.ToEth(new EtGrDate(DateTime.Now.Day, DateTime.Now.Month, DateTime.Now.Year));
