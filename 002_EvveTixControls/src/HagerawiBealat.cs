@@ -82,9 +82,9 @@ namespace EvveTix.Controls
                 }
 
             });
-            // Requires an entry with exactly this value. Otherwise val.Key is null and Split
-            // throws.
-            KeyValuePair<string, string> val = Bealat.FirstOrDefault(x => x.Value == "ፆመ ኣርብዓ-Great Lent");
+            // Great Lent's start is looked up where BahreHasabDetails put it: in Bealat a fixed
+            // holiday on the same day keeps the key.
+            KeyValuePair<string, string> val = bahreHasabDetails.AtswamatYearly.FirstOrDefault(x => x.Value == "ፆመ ኣርብዓ-Great Lent");
             string[] sp = val.Key.Split('/');
             int d = int.Parse(sp[0].ToString());
             int m = int.Parse(sp[1].ToString());
