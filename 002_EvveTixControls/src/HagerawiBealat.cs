@@ -29,7 +29,7 @@ namespace EvveTix.Controls
         private void PopualteBealt()
         {
             string[] daysOfWeek = { "ዘወረደ", "ቅድስት", "ምኩራብ", "መጻዕጉ", "ደብረዘይት", "ገብርኂር", "ኒቆዲሞስ", "ሆሳእና", "ትንሳኤ" };
-            Beal beal = new Beal(1, 1, Year);
+            Beal beal = new Beal(Year, 1, 1);
             BahreHasabDetails bahreHasabDetails = new BahreHasabDetails(Year);
             Bealat.Add("1/1/" + Year.ToString("0000"), beal.Zemenu + "  -  New Year");
             Bealat.Add("17/1/" + Year.ToString("0000"), "መስቀል  -  Finding of the True Cross");

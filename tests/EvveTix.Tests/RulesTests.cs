@@ -68,6 +68,12 @@ namespace EvveTix.Tests
         }
 
         [Fact]
+        public void HagerawiBealatNamesTheYearsEvangelistAtNewYear()
+        {
+            Assert.Contains("ዘመነ ዮሐንስ", new HagerawiBealat(2016).Bealat["1/1/2016"]);
+        }
+
+        [Fact]
         public void HagerawiBealatListsANationalHolidayOnlyAfterItsFirstYear()
         {
             Assert.Contains("ዓድዋ", new HagerawiBealat(1888).Bealat["23/6/1888"]);
