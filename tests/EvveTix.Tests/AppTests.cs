@@ -90,8 +90,10 @@ namespace EvveTix.Tests
             Assert.Equal(new object[] { 6, "September", 2019 }, pickers.Skip(3).Select(picker => picker.SelectedItem));
             Assert.Equal("ጳጉሜን 1,2011 ዓ.ም - September 6,2019 ኣ.ኣ ", caption.Text);
 
+            Pick(pickers[0], 3);
             Pick(pickers[2], 2012);
             Pick(pickers[1], "መስከረም");
+            Assert.Equal("መስከረም 3,2012 ዓ.ም - September 14,2019 ኣ.ኣ ", caption.Text);
             Pick(pickers[1], "ጳጉሜን");
             Assert.Equal(5, pickers[0].Items.Count);
 
