@@ -1,9 +1,7 @@
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.OS;
 using Android.Support.V4.Content;
-using Android.Text;
 using Android.Views;
 using Android.Widget;
 using EvveTix.Controls;
@@ -39,6 +37,7 @@ namespace EvveTix.Droid.Helper
             {
                 if (!string.IsNullOrEmpty(element.Image))
                 {
+                    Control.Background = AddPickerStyles(element.Image);
                 }
             }
         }

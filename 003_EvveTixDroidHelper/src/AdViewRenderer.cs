@@ -51,7 +51,7 @@ namespace EvveTix.Droid.Helper
         {
             switch (size)
             {
-                case AdControlView.Sizes.Banner:
+                case AdControlView.Sizes.Standardbanner:
                     return AdSize.Banner;
                 case AdControlView.Sizes.LargeBanner:
                     return AdSize.LargeBanner;
@@ -61,7 +61,7 @@ namespace EvveTix.Droid.Helper
                     return AdSize.FullBanner;
                 case AdControlView.Sizes.Leaderboard:
                     return AdSize.Leaderboard;
-                case AdControlView.Sizes.SmartBanner:
+                case AdControlView.Sizes.SmartBannerPortrait:
                     return AdSize.SmartBanner;
                 default:
                     return AdSize.Banner;

@@ -1,22 +1,47 @@
 // Stand-in for the Xamarin.Forms Android platform: the services that Xamarin.Forms asks the
-// platform for, with Android as the runtime platform. Main-thread calls run at once; what the app
-// never calls (timers, streams, storage) is not supported.
+// platform for, with Android as the runtime platform, and the renderers that the ExportRenderer
+// registrations give. Main-thread calls run at once; what the app never calls (timers, streams,
+// storage) is not supported.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+using Context = Android.Content.Context;
 
 namespace EvveTix.Host
 {
     public static class FormsPlatform
     {
+        // The app's drawables are copied beside the program, into Resources/drawable.
+        static readonly Context context = new Context("EvveTix.Droid", new Android.Content.Res.Resources(Path.Combine(AppContext.BaseDirectory, "Resources")));
+        static readonly Dictionary<VisualElement, IVisualElementRenderer> renderers = new Dictionary<VisualElement, IVisualElementRenderer>();
+
         public static void Init()
         {
             Device.PlatformServices = new PlatformServices();
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            Registrar.ExtraAssemblies = new[] { typeof(EvveTix.Droid.Helper.AdViewRenderer).Assembly };
+            Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
+        }
+
+        /// <summary>
+        /// The native view that the renderer registered for the element's type makes of it, or
+        /// null where no renderer is registered. Each element gets its renderer once.
+        /// </summary>
+        public static Android.Views.View NativeView(VisualElement element)
+        {
+            if (!renderers.TryGetValue(element, out var renderer))
+            {
+                renderer = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(element, context);
+                renderer?.SetElement(element);
+                renderers[element] = renderer;
+            }
+            return renderer?.View;
         }
     }
 

@@ -1,8 +1,12 @@
 // Part of the text-mode host: draws a page as text, a line for each label, button and picker, and
-// a Grid row by row with the cells of a row on one line.
+// a Grid row by row with the cells of a row on one line. A view that a renderer makes a native view
+// of is followed by that view.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Android.Gms.Ads;
+using Android.Graphics.Drawables;
+using Android.Widget;
 using Xamarin.Forms;
 
 namespace EvveTix.Host
@@ -61,9 +65,43 @@ namespace EvveTix.Host
         }
 
         /// <summary>
-        /// One view on one line, with the colours that are set on it.
+        /// One view on one line, with the colours that are set on it, and its native view.
         /// </summary>
         static string Describe(Element element)
+        {
+            var native = element is VisualElement view && !(element is Layout) ? FormsPlatform.NativeView(view) : null;
+            return Own(element) + (native == null ? "" : " => " + DescribeNative(native));
+        }
+
+        static string DescribeNative(Android.Views.View native)
+        {
+            switch (native)
+            {
+                case AdView ad:
+                    return $"AdView {ad.AdSize} {ad.AdUnitId}, {ad.Requests.Count} ad request(s)";
+                case EditText editText:
+                    return "EditText on " + DescribeNative(editText.Background);
+                default:
+                    return native.GetType().Name;
+            }
+        }
+
+        static string DescribeNative(Drawable drawable)
+        {
+            switch (drawable)
+            {
+                case LayerDrawable layers:
+                    return string.Join(" under ", Enumerable.Range(0, layers.NumberOfLayers).Select(i => DescribeNative(layers.GetDrawable(i))));
+                case ShapeDrawable shape:
+                    return $"outline {shape.Paint.Color} {shape.Paint.GetStyle()}";
+                case BitmapDrawable bitmap:
+                    return $"icon {bitmap.Bitmap.Width}x{bitmap.Bitmap.Height} {bitmap.Gravity}";
+                default:
+                    return "its native background";
+            }
+        }
+
+        static string Own(Element element)
         {
             switch (element)
             {
