@@ -347,7 +347,7 @@ namespace EvveTix
                 // Reached only when the picker still holds the 5- or 6-day month-13 list, since no
                 // other list here is that short. The 30-day list comes back and the previous day
                 // is reselected. Other month changes keep the current list. Clearing the list runs
-                // the day handler, which sets HabeshaDay to 0, so the day is kept before.
+                // the day handler, which sets HabeshaDay to 0, so the day is kept before it.
                 var previousDay = HabeshaDay;
                 var dayList = new List<int>();
                 for (var i = 1; i < 31; ++i)
