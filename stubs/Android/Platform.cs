@@ -12,8 +12,6 @@ namespace Xamarin.Forms.Platform.Android
 {
     public interface IVisualElementRenderer : IRegisterable
     {
-        VisualElement Element { get; }
-
         /// <summary>
         /// The native view made for the element (on Android, the renderer's own view holds it).
         /// </summary>
@@ -50,8 +48,6 @@ namespace Xamarin.Forms.Platform.Android
         public TView Element { get; private set; }
 
         public TNativeView Control { get; private set; }
-
-        VisualElement IVisualElementRenderer.Element => Element;
 
         global::Android.Views.View IVisualElementRenderer.View => Control;
 

@@ -18,10 +18,11 @@ namespace EvveTix.Host
             string line;
             while ((line = Console.ReadLine()) != null)
             {
-                if (line.Trim().Length == 0)
+                string command = line.Trim();
+                if (command.Length == 0)
                     continue;
-                Console.WriteLine("> " + line.Trim());
-                Console.WriteLine(Run(carousel, line.Trim()) ?? Screen.Show(carousel));
+                Console.WriteLine("> " + command);
+                Console.WriteLine(Run(carousel, command) ?? Screen.Show(carousel));
             }
         }
 
