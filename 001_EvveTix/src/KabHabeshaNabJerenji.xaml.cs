@@ -605,6 +605,9 @@ namespace EvveTix
                 return;
             }
             FerenjiMonth = EtGrDate.GetGrigMonthNumber(selectedMonth);
+            // Clearing the day list runs the day handler, which sets FerenjiDay to 0, so the day
+            // is kept before.
+            var previousDay = FerenjiDay;
             // Used to pick the day-list length for the chosen Gregorian month.
             var thirtyOne = new List<int> { 1, 3, 5, 7, 8, 10, 12 };
             var thirty = new List<int> { 4, 6, 9, 11 };
@@ -622,8 +625,9 @@ namespace EvveTix
                 }
                 dayPickerJ.ItemsSource = null;
                 dayPickerJ.ItemsSource = dayList;
-                // Keeps the previous day position. A stored day of 0 falls back to the first day.
-                dayPickerJ.SelectedIndex = (FerenjiDay) >= 1 ? (FerenjiDay) - 1 : 0; ;
+                // Keeps the previous day position; past the month's end the picker clamps it to the
+                // last day. A kept day of 0 falls back to the first day.
+                dayPickerJ.SelectedIndex = previousDay >= 1 ? previousDay - 1 : 0; ;
             }
             else if (thirtyOne.Contains(FerenjiMonth))
             {
@@ -634,7 +638,7 @@ namespace EvveTix
                 }
                 dayPickerJ.ItemsSource = null;
                 dayPickerJ.ItemsSource = dayList;
-                dayPickerJ.SelectedIndex = (FerenjiDay) >= 1 ? (FerenjiDay) - 1 : 0; ;
+                dayPickerJ.SelectedIndex = previousDay >= 1 ? previousDay - 1 : 0; ;
             }
             else if (thirty.Contains(FerenjiMonth))
             {
@@ -645,7 +649,7 @@ namespace EvveTix
                 }
                 dayPickerJ.ItemsSource = null;
                 dayPickerJ.ItemsSource = dayList;
-                dayPickerJ.SelectedIndex = (FerenjiDay) >= 1 ? (FerenjiDay) - 1 : 0; ;
+                dayPickerJ.SelectedIndex = previousDay >= 1 ? previousDay - 1 : 0; ;
             }
             var edt = new EtGrDate(FerenjiDay, FerenjiMonth, FerenjiYear);
             etDate = EtGrDate.ToEth(edt);

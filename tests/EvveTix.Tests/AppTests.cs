@@ -102,6 +102,11 @@ namespace EvveTix.Tests
             Pick(pickers[5], 2024);
             Assert.Equal(new object[] { 22, "ለካቲት", 2016 }, pickers.Take(3).Select(picker => picker.SelectedItem));
             Assert.Equal("ለካቲት 22,2016 ዓ.ም - March 1,2024 ኣ.ኣ ", caption.Text);
+
+            Pick(pickers[3], 15);
+            Pick(pickers[4], "April");
+            Assert.Equal(new object[] { 15, "April", 2024 }, pickers.Skip(3).Select(picker => picker.SelectedItem));
+            Assert.Equal(new object[] { 7, "ሚያዝያ", 2016 }, pickers.Take(3).Select(picker => picker.SelectedItem));
         }
     }
 }
