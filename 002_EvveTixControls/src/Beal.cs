@@ -184,12 +184,12 @@ namespace EvveTix.Controls
             int ms = 4 *  arbat  - zemenu ;
             ms = getAbs(ms);
 
-            if (ms == 1) { Zemenu += " ዘመነ ማቴዎስ";}
-            if (ms == 2) { Zemenu += " ዘመነ ማርቆስ"; }
-            if (ms == 3) { Zemenu += " ዘመነ ሉቃስ"; }
-            if (ms == 4 || ms == 0) { Zemenu += " ዘመነ ዮሐንስ";  }
+            if (ms == 1) { bj = " ዘመነ ማቴዎስ"; Zemenu += bj; }
+            if (ms == 2) { bj = " ዘመነ ማርቆስ"; Zemenu += bj; }
+            if (ms == 3) { bj = " ዘመነ ሉቃስ"; Zemenu += bj; }
+            if (ms == 4 || ms == 0) { bj = " ዘመነ ዮሐንስ"; Zemenu += bj; }
 
-            // Returns bj, which is never assigned in this class, not Zemenu.
+            // Returns the evangelist name just appended to Zemenu.
             return HymanotBeal;
         }
 

@@ -3,12 +3,12 @@ using System;
 namespace EvveTix.Controls
 {
     /// <summary>
-    /// Event payload carrying an EtGrDate. The DateTime property is set-only.
+    /// Event payload carrying an EtGrDate.
     /// </summary>
     public class DateTimeEventArgs : EventArgs
     {
         EtGrDate _DateTime;
-        public EtGrDate DateTime { set => _DateTime = value;  }
+        public EtGrDate DateTime { get => _DateTime; set => _DateTime = value;  }
        
     }
 }

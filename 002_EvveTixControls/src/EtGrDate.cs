@@ -69,12 +69,14 @@ namespace EvveTix.Controls
                 // years.
                 _400c = dn / 146097;
                 int cn = dn % 146097;
-                _100c = cn / 36524;
-                _1c = cn % 36524;
+                // The last day of a 400-year cycle, and the 366th day of a leap year, would give
+                // index 4, so each stays at index 3 and keeps the extra day.
+                _100c = Math.Min(cn / 36524, 3);
+                _1c = cn - (_100c * 36524);
                 int _4c = _1c / 1461;
                 int yn = _1c % 1461;
-                int _1 = yn / 365;
-                int dayn = yn % 365;
+                int _1 = Math.Min(yn / 365, 3);
+                int dayn = yn - (_1 * 365);
 
                 // Gregorian years are 1-based, so day number 0 is 1/1/1.
                 Year = (_400c * 400) + (_100c * 100) + (_4c * 4) + _1 + 1;
@@ -262,7 +264,7 @@ namespace EvveTix.Controls
                     return 9;
                 case "October":
                     return 10;
-                case "Novomber":
+                case "November":
                     return 11;
                 case "December":
                     return 12;
@@ -296,7 +298,7 @@ namespace EvveTix.Controls
                 case 10:
                     return "October";
                 case 11:
-                    return "Novomber";
+                    return "November";
                 case 12:
                     return "December";
                 default: return "";

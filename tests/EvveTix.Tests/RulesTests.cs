@@ -20,6 +20,9 @@ namespace EvveTix.Tests
             AssertDate(21, 6, 2016, EtGrDate.ToEth(new EtGrDate(29, 2, 2024)));
             AssertDate(29, 2, 2024, EtGrDate.ToGrig(new EtGrDate(21, 6, 2016)));
             AssertDate(1, 3, 2024, EtGrDate.ToGrig(new EtGrDate(22, 6, 2016)));
+            // 31 December of a leap year, and of 2000, the last day of a 400-year cycle.
+            AssertDate(31, 12, 2024, EtGrDate.ToGrig(new EtGrDate(22, 4, 2017)));
+            AssertDate(31, 12, 2000, EtGrDate.ToGrig(new EtGrDate(22, 4, 1993)));
         }
 
         [Fact]
