@@ -304,6 +304,15 @@ namespace EvveTix
                 return;
             }
             HabeshaYear = year;
+            // ጳጉሜን has a sixth day only in a leap year, so its day list is rebuilt for the new
+            // year, and a day 6 that the year lacks becomes day 5.
+            if (HabeshaMonth == 13)
+            {
+                etDate = new EtGrDate(Math.Min(HabeshaDay, EtGrDate.IsLeapYearEt(HabeshaYear) ? 6 : 5), 13, HabeshaYear);
+                RemoveEvent();
+                SetFHabeshaDate();
+                AddEvent();
+            }
             var edt = new EtGrDate(HabeshaDay, HabeshaMonth, HabeshaYear);
             grDate = EtGrDate.ToGrig(edt);
             // The Gregorian handlers are detached while SetFerenjiDate moves those pickers.
@@ -512,10 +521,17 @@ namespace EvveTix
             FerenjiMonth = grDate.Month;
             FerenjiYear = grDate.Year;
             // Items are matched by value: the month by its name string, the year and day as int.
-            // These match the item types of the lists built in FerenjiElete. The day list itself
-            // is not rebuilt here and keeps its current length.
+            // These match the item types of the lists built in FerenjiElete. The day list is
+            // rebuilt for the converted month's length, so the converted day is in it.
             MonthPickerJ.SelectedItem = EtGrDate.GetGrigMonthName(grDate.Month);
             yearsPickerJ.SelectedItem = grDate.Year;
+            var dayList = new List<int>();
+            for (var i = 1; i <= EtGrDate.GetMonthLengthGrig(grDate.Month, grDate.Year); ++i)
+            {
+                dayList.Add(i);
+            }
+            dayPickerJ.ItemsSource = null;
+            dayPickerJ.ItemsSource = dayList;
             dayPickerJ.SelectedItem = grDate.Day;
             // Both halves come from the fields, so this must follow the assignments above. The
             // Ethiopian half uses the Habesha fields the caller has just updated.
@@ -582,6 +598,13 @@ namespace EvveTix
                 return;
             }
             FerenjiYear = year;
+            // February's length depends on the year, so the month handler rebuilds its day list,
+            // keeping the day where it can, and converts.
+            if (FerenjiMonth == 2)
+            {
+                MonthPickerJ_SelectedIndexChanged(MonthPickerJ, e);
+                return;
+            }
             var edt = new EtGrDate(FerenjiDay, FerenjiMonth, FerenjiYear);
             etDate = EtGrDate.ToEth(edt);
             // The Ethiopian handlers are detached while SetFHabeshaDate moves those pickers, so

@@ -203,10 +203,9 @@ namespace EvveTix
                     if (d != 0 && m != 0 && y != 0)
                     {
                         var etRawDate = new EtGrDate(d, m, y);
-                        // .Days drops the fractional part, and currentDate includes the time of
-                        // day. An entry falling on today gives 0, so it is not taken as the next
-                        // one.
-                        var miDiff = (EtGrDate.ToGrig(etRawDate).GridDate.Date - currentDate).Days;
+                        // Both sides are whole dates, so tomorrow gives 1. An entry falling on
+                        // today gives 0, so it is not taken as the next one.
+                        var miDiff = (EtGrDate.ToGrig(etRawDate).GridDate.Date - currentDate.Date).Days;
                         if ((miDiff > 0) && (miDay > miDiff)) {
                             miDay = miDiff;
                             nextHolyDayIndex = i;

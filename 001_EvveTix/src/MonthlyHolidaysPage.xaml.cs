@@ -98,13 +98,15 @@ namespace EvveTix
 
             lblMonthlyHolyDay.Clear();
             int monthlyCounter = 1;
-            // Row x holds day x+1, so row 4 shows day 5. The pass with monthlyCounter 31 adds no
+            // ጳጉሜን has 5 days, or 6 in a leap year; the other months have 30.
+            int monthLength = etDate.Month == 13 ? (EtGrDate.IsLeapYearEt(etDate.Year) ? 6 : 5) : 30;
+            // Row x holds day x+1, so row 4 shows day 5. Passes past the month's length add no
             // label.
             for (int x = 0; x < 31; x++)
             {
                 for (int y = 0; y < 1; y++)
                 {
-                    if(monthlyCounter <= 30)
+                    if(monthlyCounter <= monthLength)
                     {
                         Beal bl = new Beal(etDate.Year, etDate.Month, monthlyCounter);
                         

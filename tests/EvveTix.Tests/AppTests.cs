@@ -69,8 +69,9 @@ namespace EvveTix.Tests
             var today = EtGrDate.ToEth(new EtGrDate(DateTime.Now.Day, DateTime.Now.Month, DateTime.Now.Year));
             var rows = Find<Label>(carousel.Children[2]).Skip(1).ToArray();
 
-            Assert.Equal(30, rows.Length);
-            for (int day = 1; day <= 30; day++)
+            int days = today.Month == 13 ? (EtGrDate.IsLeapYearEt(today.Year) ? 6 : 5) : 30;
+            Assert.Equal(days, rows.Length);
+            for (int day = 1; day <= days; day++)
                 Assert.StartsWith($" {day:00}/{today.Month:00}/{today.Year:0000} ", rows[day - 1].Text);
             var highlighted = rows.Where(row => row.TextColor == Color.White && row.BackgroundColor == Color.Blue);
             Assert.Same(rows[today.Day - 1], Assert.Single(highlighted));
@@ -89,6 +90,10 @@ namespace EvveTix.Tests
             Assert.Equal(6, pickers[0].Items.Count);
             Assert.Equal(new object[] { 6, "September", 2019 }, pickers.Skip(3).Select(picker => picker.SelectedItem));
             Assert.Equal("ጳጉሜን 1,2011 ዓ.ም - September 6,2019 ኣ.ኣ ", caption.Text);
+            Pick(pickers[0], 6);
+            Pick(pickers[2], 2012);
+            Assert.Equal(5, pickers[0].Items.Count);
+            Assert.Equal("ጳጉሜን 5,2012 ዓ.ም - September 10,2020 ኣ.ኣ ", caption.Text);
 
             Pick(pickers[0], 3);
             Pick(pickers[2], 2012);
@@ -107,6 +112,12 @@ namespace EvveTix.Tests
             Pick(pickers[4], "April");
             Assert.Equal(new object[] { 15, "April", 2024 }, pickers.Skip(3).Select(picker => picker.SelectedItem));
             Assert.Equal(new object[] { 7, "ሚያዝያ", 2016 }, pickers.Take(3).Select(picker => picker.SelectedItem));
+
+            // February's 29-day list gives way to March's 31 days when the Ethiopian row moves.
+            Pick(pickers[4], "February");
+            Pick(pickers[0], 21);
+            Pick(pickers[1], "መጋቢት");
+            Assert.Equal(new object[] { 30, "March", 2024 }, pickers.Skip(3).Select(picker => picker.SelectedItem));
         }
     }
 }
