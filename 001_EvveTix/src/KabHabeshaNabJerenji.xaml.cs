@@ -308,7 +308,7 @@ namespace EvveTix
             // year, and a day 6 that the year lacks becomes day 5.
             if (HabeshaMonth == 13)
             {
-                etDate = new EtGrDate(Math.Min(HabeshaDay, EtGrDate.IsLeapYearEt(HabeshaYear) ? 6 : 5), 13, HabeshaYear);
+                etDate = new EtGrDate(Math.Min(HabeshaDay, EtGrDate.GetMonthLengthEt(13, HabeshaYear)), 13, HabeshaYear);
                 RemoveEvent();
                 SetFHabeshaDate();
                 AddEvent();

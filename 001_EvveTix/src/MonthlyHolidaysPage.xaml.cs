@@ -98,8 +98,7 @@ namespace EvveTix
 
             lblMonthlyHolyDay.Clear();
             int monthlyCounter = 1;
-            // ጳጉሜን has 5 days, or 6 in a leap year; the other months have 30.
-            int monthLength = etDate.Month == 13 ? (EtGrDate.IsLeapYearEt(etDate.Year) ? 6 : 5) : 30;
+            int monthLength = EtGrDate.GetMonthLengthEt(etDate.Month, etDate.Year);
             // Row x holds day x+1, so row 4 shows day 5. Passes past the month's length add no
             // label.
             for (int x = 0; x < 31; x++)

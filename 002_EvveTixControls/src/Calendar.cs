@@ -119,8 +119,7 @@ namespace EvveTix.Controls
                     days.Children.Add(new Label { Text = EtGrDate.GetDayOfWeekNameEt(weekday), HorizontalTextAlignment = TextAlignment.Center }, weekday - 1, row);
                 row++;
             }
-            // Months 1 to 12 have 30 days; month 13 has 5, or 6 in a leap year.
-            int dayCount = shownMonth.Month < 13 ? 30 : EtGrDate.IsLeapYearEt(shownMonth.Year) ? 6 : 5;
+            int dayCount = EtGrDate.GetMonthLengthEt(shownMonth.Month, shownMonth.Year);
             for (int day = 1; day <= dayCount; day++)
             {
                 var date = new EtGrDate(day, shownMonth.Month, shownMonth.Year);

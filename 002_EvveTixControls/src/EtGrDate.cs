@@ -390,6 +390,13 @@ namespace EvveTix.Controls
             if (m == 2 && IsLeapYearGr(y)) return 29;
             return Months(m - 1);
         }
+        /// <summary>
+        /// Months 1 to 12 have 30 days; month 13 has 5, or 6 in a leap year.
+        /// </summary>
+        public static int GetMonthLengthEt(int m, int y)
+        {
+            return m < 13 ? 30 : IsLeapYearEt(y) ? 6 : 5;
+        }
 
     }
 }
