@@ -1,11 +1,11 @@
-using Tfrm = Xamarin.Forms;
+using Xamarin.Forms;
 
 namespace EvveTix.Controls
 {
     /// <summary>
     /// Placeholder view for a banner. The fixed blue background shows where the ad sits.
     /// </summary>
-    public class AdControlView : Tfrm.View
+    public class AdControlView : View
     {
         public enum Sizes
         {
@@ -22,7 +22,7 @@ namespace EvveTix.Controls
         
         public AdControlView()
         {
-            BackgroundColor = Tfrm.Color.FromHex("#3C5AFD");
+            BackgroundColor = Color.FromHex("#3C5AFD");
         }
     }
 }
