@@ -205,12 +205,12 @@ namespace EvveTix
                         var etRawDate = new EtGrDate(d, m, y);
                         // Both sides are whole dates, so tomorrow gives 1. An entry falling on
                         // today gives 0, so it is not taken as the next one.
-                        var miDiff = (EtGrDate.ToGrig(etRawDate).GridDate.Date - currentDate.Date).Days;
+                        var miDiff = (EtGrDate.ToGrig(etRawDate).GrigDate.Date - currentDate.Date).Days;
                         if ((miDiff > 0) && (miDay > miDiff)) {
                             miDay = miDiff;
                             nextHolyDayIndex = i;
                         }
-                        etDate = EtGrDate.ToGrig(etRawDate).GridDate.Date.ToShortDateString();
+                        etDate = EtGrDate.ToGrig(etRawDate).GrigDate.Date.ToShortDateString();
                     }
                     // The pre-increment moves i to the date label of the current pair, and the i++
                     // after it moves to the next pair's name label. This keeps i even at the start

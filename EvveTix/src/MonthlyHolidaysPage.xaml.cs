@@ -119,7 +119,7 @@ namespace EvveTix
                         String strdate = monthlyCounter.ToString("00") + @"/" + etDate.Month.ToString("00") + @"/" + etDate.Year.ToString("0000");
                         // ToShortDateString follows the current culture, so the Gregorian date
                         // format varies by locale.
-                        String strGrigdate = "(" + EtGrDate.ToGrig(new EtGrDate(monthlyCounter, etDate.Month, etDate.Year)).GridDate.ToShortDateString() + ")";
+                        String strGrigdate = "(" + EtGrDate.ToGrig(new EtGrDate(monthlyCounter, etDate.Month, etDate.Year)).GrigDate.ToShortDateString() + ")";
                         // Unlike strdate, this key is not zero-padded. Day 5 of month 1 in 2016
                         // gives "5/1/2016", and the AtswamatYearly keys must use the same form.
                         var key = String.Format("{0}/{1}/{2}", monthlyCounter.ToString(), etDate.Month.ToString(), etDate.Year);

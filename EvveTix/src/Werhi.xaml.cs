@@ -20,7 +20,7 @@ namespace EvveTix
                     new EtGrDate(now.Day, now.Month, now.Year));
             string month = EtGrDate.GetEtMonthName(EtToday.Month);
             // DayOfWeek casts to 0 for Sunday through 6 for Saturday.
-            string day = EtGrDate.GetDayOfWeekNameEt((int)EtToday.GridDate.DayOfWeek);
+            string day = EtGrDate.GetDayOfWeekNameEt((int)EtToday.GrigDate.DayOfWeek);
 
             calendar = new Calendar()
             {

@@ -163,9 +163,9 @@ namespace EvveTix.Controls
         private void SetAtswamatDates() 
         {
             // Must run first, because every value below reads Metqi.
-            displayDate();
-            int WeyaneDayMonthInMeskeremIs01 = 0;
-            int WeyaneDayMonthInMeskeremIsOther = 5;
+            SetBahreHasabValues();
+            int nenewieTewsak = 0;
+            int nenewieMonth = 5;
             // Metqi above 14 falls in month 1 and below 14 in month 2; when Metqi is exactly 14,
             // both weekday offset and month keep their starting values 0 and 5.
             if (Metqi > 14)
@@ -174,27 +174,27 @@ namespace EvveTix.Controls
                 // The calendar type numbers Sunday as 7, while DayOfWeek numbers it 0, so 7 is
                 // mapped to 0 before the name lookup.
                 int firstDayOfWeek = first.GetDayOfWeekEt == 7 ? 0 : first.GetDayOfWeekEt;
-                WeyaneDayMonthInMeskeremIs01 = Tewsake[((System.DayOfWeek)firstDayOfWeek).ToString()];
+                nenewieTewsak = Tewsake[((System.DayOfWeek)firstDayOfWeek).ToString()];
 
-                WeyaneDayMonthInMeskeremIsOther = 5;
+                nenewieMonth = 5;
 
             } else if (Metqi < 14) {
 
                 EtGrDate first = new EtGrDate(Metqi, 02, zemene_haddis);
                 int firstDayOfWeek =  first.GetDayOfWeekEt == 7 ? 0 :first.GetDayOfWeekEt;
-                WeyaneDayMonthInMeskeremIs01 = Tewsake[((System.DayOfWeek)firstDayOfWeek).ToString()];
+                nenewieTewsak = Tewsake[((System.DayOfWeek)firstDayOfWeek).ToString()];
 
                 Console.WriteLine("October and Nenewie is on ለካቲት");
-                WeyaneDayMonthInMeskeremIsOther = 6;
+                nenewieMonth = 6;
             }
 
-            int tsomnenänedaymonth = WeyaneDayMonthInMeskeremIs01 + Metqi ;
+            int nenewieDay = nenewieTewsak + Metqi ;
             // A sum above 30 rolls into the next month; for example Metqi 25 plus offset 8 gives
             // 33, which becomes day 3 of the following month.
-            if(tsomnenänedaymonth > 30 ) {
+            if(nenewieDay > 30 ) {
 
-                tsomnenänedaymonth = tsomnenänedaymonth % 30;
-                WeyaneDayMonthInMeskeremIsOther++;
+                nenewieDay = nenewieDay % 30;
+                nenewieMonth++;
             }
 
           
@@ -242,7 +242,7 @@ namespace EvveTix.Controls
             // other keys; keys built a different way may not match when looked up.
             AtswamatYearly.Add($"11/5/{zemene_haddis.ToString("0000")}", "ጥምቀት   -  Epiphany");
 
-            TsomeNenewie = new EtGrDate(tsomnenänedaymonth, WeyaneDayMonthInMeskeremIsOther, zemene_haddis);
+            TsomeNenewie = new EtGrDate(nenewieDay, nenewieMonth, zemene_haddis);
             // Dictionary.Add throws if two feasts produce the same key.
             AtswamatYearly.Add(new ETTigDate(TsomeNenewie).ToString () , "ፆመ ነነዌ-Fast of Nineveh");
 
@@ -269,7 +269,7 @@ namespace EvveTix.Controls
         }
 
 
-        private void displayDate()
+        private void SetBahreHasabValues()
         {
             Wengelawi = wengelawi();
             TinteQemer = tinteQemer();

@@ -7,12 +7,12 @@ namespace EvveTix.Controls
    /// </summary>
    public class Beal
     {
-        private string bj;
+        private string haymanotBeal;
         public int CurrentYear { get; set; }
         public int Month { get; set; }
         public int Day { get; set; }
         public string beal { get; set; }
-        public string HymanotBeal { get { return bj; } }
+        public string HaymanotBeal { get { return haymanotBeal; } }
         public string Zemenu { get; set; }
 
         public Beal(int year, int month, int day )
@@ -184,13 +184,13 @@ namespace EvveTix.Controls
             int ms = 4 *  arbat  - zemenu ;
             ms = getAbs(ms);
 
-            if (ms == 1) { bj = " ዘመነ ማቴዎስ"; Zemenu += bj; }
-            if (ms == 2) { bj = " ዘመነ ማርቆስ"; Zemenu += bj; }
-            if (ms == 3) { bj = " ዘመነ ሉቃስ"; Zemenu += bj; }
-            if (ms == 4 || ms == 0) { bj = " ዘመነ ዮሐንስ"; Zemenu += bj; }
+            if (ms == 1) { haymanotBeal = " ዘመነ ማቴዎስ"; Zemenu += haymanotBeal; }
+            if (ms == 2) { haymanotBeal = " ዘመነ ማርቆስ"; Zemenu += haymanotBeal; }
+            if (ms == 3) { haymanotBeal = " ዘመነ ሉቃስ"; Zemenu += haymanotBeal; }
+            if (ms == 4 || ms == 0) { haymanotBeal = " ዘመነ ዮሐንስ"; Zemenu += haymanotBeal; }
 
             // Returns the evangelist name just appended to Zemenu.
-            return HymanotBeal;
+            return HaymanotBeal;
         }
 
         private int getAbs(int zemenu)

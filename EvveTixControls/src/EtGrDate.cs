@@ -114,7 +114,7 @@ namespace EvveTix.Controls
         /// February days past the month's end are clamped and month 13 becomes 12, so the DateTime
         /// constructor gets a valid month. This assigns Day on the struct itself.
         /// </summary>
-        public DateTime GridDate
+        public DateTime GrigDate
         {
             get
             {

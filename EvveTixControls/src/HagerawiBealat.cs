@@ -19,16 +19,16 @@ namespace EvveTix.Controls
         {
             Year = year;
             Bealat = new Dictionary<string, string>();
-            PopualteBealt();
+            PopulateBealat();
         }
 
         /// <summary>
         /// Dictionary.Add throws on a duplicate key, so the fixed entries here must all have
         /// distinct dates.
         /// </summary>
-        private void PopualteBealt()
+        private void PopulateBealat()
         {
-            string[] daysOfWeek = { "ዘወረደ", "ቅድስት", "ምኩራብ", "መጻዕጉ", "ደብረዘይት", "ገብርኂር", "ኒቆዲሞስ", "ሆሳእና", "ትንሳኤ" };
+            string[] lentSundays = { "ዘወረደ", "ቅድስት", "ምኩራብ", "መጻዕጉ", "ደብረዘይት", "ገብርኂር", "ኒቆዲሞስ", "ሆሳእና", "ትንሳኤ" };
             Beal beal = new Beal(Year, 1, 1);
             BahreHasabDetails bahreHasabDetails = new BahreHasabDetails(Year);
             Bealat.Add("1/1/" + Year.ToString("0000"), beal.Zemenu + "  -  New Year");
@@ -93,7 +93,7 @@ namespace EvveTix.Controls
             gr = EtGrDate.ToGrig(new EtGrDate(d, m, y));
             DateTime date1 = new DateTime(gr.Year, gr.Month, gr.Day);
             // Searches the week before the start of Great Lent for its Sunday, which gets
-            // daysOfWeek[0].
+            // lentSundays[0].
             date1 = date1.AddDays(-7);
             for (int n = 0; n < 7; n++)
             {
@@ -101,16 +101,16 @@ namespace EvveTix.Controls
                 // DayOfWeek 0 is Sunday.
                 if ((int)date1.DayOfWeek == 0 && !Bealat.ContainsKey($"{datem.Day}/{datem.Month}/{datem.Year}"))
                 {
-                    Bealat.Add($"{datem.Day}/{datem.Month}/{datem.Year}", daysOfWeek[0]);
+                    Bealat.Add($"{datem.Day}/{datem.Month}/{datem.Year}", lentSundays[0]);
                     break;
                 }
                 date1 = date1.AddDays(1);
             }
             // Walks Ethiopian days from the Lent start, naming each Sunday with the next
-            // daysOfWeek entry. kidanCount rises even when a date is taken, so each name stays
+            // lentSundays entry. sundayCount rises even when a date is taken, so each name stays
             // tied to its Sunday. 55 steps cover at most 55 days, which hold at most 8 Sundays, so
             // the index stays within the array.
-            int kidanCount = 1;
+            int sundayCount = 1;
             for (int i = 1; i <= 55; i++)
             {
                 // Months are 30 days, so day 31 rolls over to day 1 of the next month. That step
@@ -118,13 +118,13 @@ namespace EvveTix.Controls
                 if (d < 31)
                 {
                     gr = EtGrDate.ToGrig(new EtGrDate(d, m, y));
-                    if ((int)gr.GridDate.DayOfWeek == 0)
+                    if ((int)gr.GrigDate.DayOfWeek == 0)
                     {
                         if (!Bealat.ContainsKey($"{d}/{m}/{y}"))
                         {
-                            Bealat.Add($"{d}/{m}/{y}", daysOfWeek[kidanCount]);
+                            Bealat.Add($"{d}/{m}/{y}", lentSundays[sundayCount]);
                         }
-                        kidanCount++;
+                        sundayCount++;
                     }
                     d++;
                 }

@@ -49,7 +49,7 @@ namespace EvveTix.Tests
             Assert.Equal("ፋሲካ/ትንሳኤ-Easter", feasts[easter]);
             string[] day = easter.Split('/');
             var gregorian = EtGrDate.ToGrig(new EtGrDate(int.Parse(day[0]), int.Parse(day[1]), year));
-            Assert.Equal(new DateTime(easterYear, easterMonth, easterDay), gregorian.GridDate);
+            Assert.Equal(new DateTime(easterYear, easterMonth, easterDay), gregorian.GrigDate);
         }
 
         [Fact]
