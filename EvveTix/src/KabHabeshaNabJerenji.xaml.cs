@@ -6,18 +6,14 @@ using EvveTix.Controls;
 namespace EvveTix
 {
     /// <summary>
-    /// main page.
+    /// Two rows of three pickers (day, month, year), Ethiopian first and Gregorian second. A
+    /// change in one row converts the date through EtGrDate and moves the other row. The other
+    /// row's handlers are detached while it moves.
     /// </summary>
     public partial class KabHabeshaNabJerenji : ContentView
     {
-        /// <summary>
-        /// Two rows of three pickers (day, month, year), Ethiopian first and Gregorian second. A
-        /// change in one row converts the date through EtGrDate and moves the other row. The other
-        /// row's handlers are detached while it moves.
-        /// </summary>
         Grid gridHabesha, gridFerenji;
 
-        int k;
         private readonly Label TitleLabel;
         private readonly Label MainTitleLabel;
         EtGrDate etDate, grDate;
@@ -26,7 +22,7 @@ namespace EvveTix
         public int HabeshaDay { get; set; }
         public int HabeshaMonth { get; set; }
         public int HabeshaYear { get; set; }
-        public int HabeshaDayIndx { set { k = value; } }
+        public int HabeshaDayIndx { get; set; }
         public int HabeshaMonthIndx { get; set; }
         public int HabeshaYearIndx { get; set; }
         public int FerenjiDay { get; set; }
@@ -66,7 +62,7 @@ namespace EvveTix
             FerenjiYearIndx = DateTime.Now.Year;
 
 
-            // The caption is built from the fields set above. SetFerenjiDate and SetFHabeshaDate
+            // The caption is built from the fields set above. SetFerenjiDate and SetHabeshaDate
             // rebuild it in the same format.
             TitleLabel = new Label() { Margin = new Thickness(0, 15, 0, 0), FontSize = Device.GetNamedSize(NamedSize.Subtitle, typeof(Label)), VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, HorizontalOptions = LayoutOptions.FillAndExpand, Text= EtGrDate.GetEtMonthName(HabeshaMonth) + " " + HabeshaDay.ToString() + "," + HabeshaYear.ToString() + " ዓ.ም - " + EtGrDate.GetGrigMonthName(FerenjiMonth) + " " + FerenjiDay.ToString() + "," + FerenjiYear.ToString() + " ኣ.ኣ " };
             // On iOS the colors come from the "TitleLabel" and "background" resources, so they
@@ -149,7 +145,7 @@ namespace EvveTix
         }
 
         /// <summary>
-        /// Populates the habesha date.
+        /// Reads the Ethiopian pickers into the Habesha fields.
         /// </summary>
         private void PopulateHabeshaDate()
         {
@@ -176,7 +172,7 @@ namespace EvveTix
         }
 
         /// <summary>
-        /// Populates the ferenji date.
+        /// Reads the Gregorian pickers into the Ferenji fields.
         /// </summary>
         private void PopulateFerenjiDate()
         {
@@ -203,7 +199,7 @@ namespace EvveTix
         }
 
         /// <summary>
-        /// Habeshas the elete.
+        /// Builds the Ethiopian row of pickers.
         /// </summary>
         private void HabeshaElete()
         {
@@ -288,10 +284,8 @@ namespace EvveTix
         }
 
         /// <summary>
-        /// Years the picker_ selected index changed.
+        /// Converts a new Ethiopian year to the other row.
         /// </summary>
-        /// <param name="sender">Sender.</param>
-        /// <param name="e">E.</param>
         private void YearsPicker_SelectedIndexChanged(object sender, EventArgs e)
         {
             PopulateHabeshaDate();
@@ -310,7 +304,7 @@ namespace EvveTix
             {
                 etDate = new EtGrDate(Math.Min(HabeshaDay, EtGrDate.GetMonthLengthEt(13, HabeshaYear)), 13, HabeshaYear);
                 RemoveEvent();
-                SetFHabeshaDate();
+                SetHabeshaDate();
                 AddEvent();
             }
             var edt = new EtGrDate(HabeshaDay, HabeshaMonth, HabeshaYear);
@@ -324,10 +318,8 @@ namespace EvveTix
         }
 
         /// <summary>
-        /// Months the picker_ selected index changed.
+        /// Converts a new Ethiopian month to the other row.
         /// </summary>
-        /// <param name="sender">Sender.</param>
-        /// <param name="e">E.</param>
         private void MonthPicker_SelectedIndexChanged(object sender, EventArgs e)
         {
             PopulateHabeshaDate();
@@ -400,10 +392,8 @@ namespace EvveTix
             yearsPicker.SelectedIndexChanged += YearsPicker_SelectedIndexChanged;
         }
         /// <summary>
-        /// Days the picker_ selected index changed.
+        /// Converts a new Ethiopian day to the other row.
         /// </summary>
-        /// <param name="sender">Sender.</param>
-        /// <param name="e">E.</param>
         private void DayPicker_SelectedIndexChanged(object sender, EventArgs e)
         {
             PopulateHabeshaDate();
@@ -428,7 +418,7 @@ namespace EvveTix
         }
 
         /// <summary>
-        /// Ferenjis the elete.
+        /// Builds the Gregorian row of pickers.
         /// </summary>
         private void FerenjiElete()
         {
@@ -512,7 +502,7 @@ namespace EvveTix
         }
 
         /// <summary>
-        /// Sets the ferenji date.
+        /// Moves the Gregorian pickers and the caption to grDate.
         /// </summary>
         private void SetFerenjiDate()
         {
@@ -538,9 +528,9 @@ namespace EvveTix
             TitleLabel.Text = EtGrDate.GetEtMonthName(HabeshaMonth) + " " + HabeshaDay.ToString() + "," + HabeshaYear.ToString() + " ዓ.ም - " + EtGrDate.GetGrigMonthName(FerenjiMonth) + " " + FerenjiDay.ToString() + "," + FerenjiYear.ToString() + " ኣ.ኣ ";
         }
         /// <summary>
-        /// Sets the fhabesha date.
+        /// Moves the Ethiopian pickers and the caption to etDate.
         /// </summary>
-        private void SetFHabeshaDate()
+        private void SetHabeshaDate()
         {
             // Fields are set before the pickers so the caption at the end shows the converted
             // date.
@@ -583,10 +573,8 @@ namespace EvveTix
             TitleLabel.Text = EtGrDate.GetEtMonthName(HabeshaMonth) + " " + HabeshaDay.ToString() + "," + HabeshaYear.ToString() + " ዓ.ም - " + EtGrDate.GetGrigMonthName(FerenjiMonth) + " " + FerenjiDay.ToString() + "," + FerenjiYear.ToString() + " ኣ.ኣ ";
         }
         /// <summary>
-        /// Years the picker j_ selected index changed.
+        /// Converts a new Gregorian year to the other row.
         /// </summary>
-        /// <param name="sender">Sender.</param>
-        /// <param name="e">E.</param>
         private void YearsPickerJ_SelectedIndexChanged(object sender, EventArgs e)
         {
             PopulateFerenjiDate();
@@ -607,17 +595,15 @@ namespace EvveTix
             }
             var edt = new EtGrDate(FerenjiDay, FerenjiMonth, FerenjiYear);
             etDate = EtGrDate.ToEth(edt);
-            // The Ethiopian handlers are detached while SetFHabeshaDate moves those pickers, so
+            // The Ethiopian handlers are detached while SetHabeshaDate moves those pickers, so
             // the moves do not convert back into the Gregorian row. AddEvent must always follow.
             RemoveEvent();
-            SetFHabeshaDate();
+            SetHabeshaDate();
             AddEvent();
         }
         /// <summary>
-        /// Months the picker j_ selected index changed.
+        /// Converts a new Gregorian month to the other row.
         /// </summary>
-        /// <param name="sender">Sender.</param>
-        /// <param name="e">E.</param>
         private void MonthPickerJ_SelectedIndexChanged(object sender, EventArgs e)
         {
             PopulateFerenjiDate();
@@ -678,14 +664,12 @@ namespace EvveTix
             etDate = EtGrDate.ToEth(edt);
             // Same detach, set, reattach sequence as the Gregorian year handler.
             RemoveEvent();
-            SetFHabeshaDate();
+            SetHabeshaDate();
             AddEvent();
         }
         /// <summary>
-        /// Days the picker j_ selected index changed.
+        /// Converts a new Gregorian day to the other row.
         /// </summary>
-        /// <param name="sender">Sender.</param>
-        /// <param name="e">E.</param>
         private void DayPickerJ_SelectedIndexChanged(object sender, EventArgs e)
         {
             PopulateFerenjiDate();
@@ -701,7 +685,7 @@ namespace EvveTix
             etDate = EtGrDate.ToEth(edt);
             // Same detach, set, reattach sequence as the Gregorian year handler.
             RemoveEvent();
-            SetFHabeshaDate();
+            SetHabeshaDate();
             AddEvent();
         }
     }

@@ -57,7 +57,7 @@ namespace EvveTix
             }
 
             
-            CreateLable();
+            CreateLabels();
 
             var stkMonthly = new StackLayout
             {
@@ -83,7 +83,7 @@ namespace EvveTix
             Content = scrollView;
         }
 
-        private void CreateLable()
+        private void CreateLabels()
         {
             var rowDef = new RowDefinition { Height = new GridLength(1, GridUnitType.Star) };
             var colDef = new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) };
@@ -123,19 +123,19 @@ namespace EvveTix
                         // Unlike strdate, this key is not zero-padded. Day 5 of month 1 in 2016
                         // gives "5/1/2016", and the AtswamatYearly keys must use the same form.
                         var key = String.Format("{0}/{1}/{2}", monthlyCounter.ToString(), etDate.Month.ToString(), etDate.Year);
-                        String strAtUwamat = String.Empty;
+                        String strAtswamat = String.Empty;
                         {
                             // A day without an entry keeps an empty fasting text; the check avoids
                             // a KeyNotFoundException.
                             if (bahreHasabDetails.AtswamatYearly.ContainsKey(key))
                             {
-                                strAtUwamat = bahreHasabDetails.AtswamatYearly[key];
+                                strAtswamat = bahreHasabDetails.AtswamatYearly[key];
                             }
                         }
 
                         lblMonthlyHolyDay.Add(new Label { 
                             FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
-                            Text = " " + strdate + " " + strGrigdate + " " + strAtUwamat + " " + strTitle 
+                            Text = " " + strdate + " " + strGrigdate + " " + strAtswamat + " " + strTitle 
                         });
 
                         var holyDay = lblMonthlyHolyDay.Last();

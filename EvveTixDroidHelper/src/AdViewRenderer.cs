@@ -32,7 +32,7 @@ namespace EvveTix.Droid.Helper
                 return adview;
             }
             adview = new AdView(Context);
-            adview.AdSize = setadSize(adControlView.Size);
+            adview.AdSize = GetAdSize(adControlView.Size);
             adview.AdUnitId = adControlView.adUnitID;
             // These layout parameters are never applied to the ad view.
             LinearLayout.LayoutParams @params = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.WrapContent);
@@ -47,7 +47,7 @@ namespace EvveTix.Droid.Helper
         /// Maps the shared size option to the Mobile Ads size; unknown values fall back to the
         /// standard banner.
         /// </summary>
-        AdSize setadSize(AdControlView.Sizes  size)
+        AdSize GetAdSize(AdControlView.Sizes  size)
         {
             switch (size)
             {
