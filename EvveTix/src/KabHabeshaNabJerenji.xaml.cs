@@ -187,8 +187,7 @@ namespace EvveTix
                 return;
             }
             var selectedMonth = MonthPickerJ?.SelectedItem?.ToString();
-            var month = EtGrDate.GetGrigMonthNumber(selectedMonth);
-            FerenjiMonth = month;
+            FerenjiMonth = EtGrDate.GetGrigMonthNumber(selectedMonth);
             if (FerenjiMonth == 0)
             {
                 return;
@@ -221,11 +220,10 @@ namespace EvveTix
             {
                 dayList.Add(i);
             }
-            var selectedDay = HabeshaDay;
             dayPicker = new EletMeqeyeriControl
             {
                 ItemsSource = dayList,
-                SelectedIndex = selectedDay - 1,
+                SelectedIndex = HabeshaDay - 1,
                 BackgroundColor = Color.WhiteSmoke,
                 TextColor = Color.Black,
                 HorizontalOptions = LayoutOptions.CenterAndExpand
@@ -258,10 +256,9 @@ namespace EvveTix
             }
             MonthPicker.SelectedIndexChanged += MonthPicker_SelectedIndexChanged;
             var YearList = new List<int>();
-            // HabeshaYear + (10000 - HabeshaYear) is always 10000, e.g. 2016 + 7984 = 10000. So
-            // the list holds years 1 to 10000 whatever the current year is, and year n sits at
+            // The list holds years 1 to 10000 whatever the current year is, and year n sits at
             // index n - 1.
-            for (var i = 1; i <= HabeshaYear + (10000 - HabeshaYear); ++i)
+            for (var i = 1; i <= 10000; ++i)
             {
                 YearList.Add(i);
             }
@@ -293,7 +290,7 @@ namespace EvveTix
             int.TryParse(selectedYear, out var year);
             // Zero year from PopulateHabeshaDate means no usable selection. No conversion happens
             // and the Gregorian row stays as it was.
-            if ((HabeshaYear) == 0)
+            if (HabeshaYear == 0)
             {
                 return;
             }
@@ -307,8 +304,7 @@ namespace EvveTix
                 SetHabeshaDate();
                 AddEvent();
             }
-            var edt = new EtGrDate(HabeshaDay, HabeshaMonth, HabeshaYear);
-            grDate = EtGrDate.ToGrig(edt);
+            grDate = EtGrDate.ToGrig(new EtGrDate(HabeshaDay, HabeshaMonth, HabeshaYear));
             // The Gregorian handlers are detached while SetFerenjiDate moves those pickers.
             // Otherwise the moves would convert back and drive the Ethiopian pickers again.
             // AddEventJ must always follow, or the Gregorian row stops responding.
@@ -325,7 +321,7 @@ namespace EvveTix
             PopulateHabeshaDate();
             var selectedMonth = ((EletMeqeyeriControl)sender).SelectedItem?.ToString();
             // Month zero stops here, before any day-list change or conversion.
-            if ((HabeshaMonth) == 0)
+            if (HabeshaMonth == 0)
             {
                 return;
             }
@@ -359,8 +355,7 @@ namespace EvveTix
                 dayPicker.ItemsSource = dayList;
                 dayPicker.SelectedIndex = previousDay - 1;
             }
-            var edt = new EtGrDate(HabeshaDay, HabeshaMonth, HabeshaYear);
-            grDate = EtGrDate.ToGrig(edt);
+            grDate = EtGrDate.ToGrig(new EtGrDate(HabeshaDay, HabeshaMonth, HabeshaYear));
             // Same detach, set, reattach sequence as the year handler, so the update does not
             // bounce back into this row.
             RemoveEventJ();
@@ -402,13 +397,12 @@ namespace EvveTix
             HabeshaDay = day;
             // Zero means no selection or unparseable text, and the Gregorian row is left
             // unchanged.
-            if ((HabeshaDay) == 0)
+            if (HabeshaDay == 0)
             {
                 return;
             }
 
-            var edt = new EtGrDate(HabeshaDay, HabeshaMonth, HabeshaYear);
-            grDate = EtGrDate.ToGrig(edt);
+            grDate = EtGrDate.ToGrig(new EtGrDate(HabeshaDay, HabeshaMonth, HabeshaYear));
 
             // Same detach, set, reattach sequence as the year handler, so the update does not
             // bounce back into this row.
@@ -455,9 +449,8 @@ namespace EvveTix
             }
             MonthPickerJ.SelectedIndexChanged += MonthPickerJ_SelectedIndexChanged;
             var YearList = new List<int>();
-            // As in the Ethiopian row, the bound is always 10000, so the list is years 1 to 10000
-            // with year n at index n - 1.
-            for (var i = 1; i <= FerenjiYear + (10000 - FerenjiYear); ++i)
+            // As in the Ethiopian row, the list is years 1 to 10000 with year n at index n - 1.
+            for (var i = 1; i <= 10000; ++i)
             {
                 YearList.Add(i);
             }
@@ -581,7 +574,7 @@ namespace EvveTix
             var selectedYear = ((EletMeqeyeriControl)sender).SelectedItem?.ToString();
             int.TryParse(selectedYear, out var year);
             // Zero from PopulateFerenjiDate stops the handler before any conversion.
-            if ((FerenjiYear) == 0)
+            if (FerenjiYear == 0)
             {
                 return;
             }
@@ -593,8 +586,7 @@ namespace EvveTix
                 MonthPickerJ_SelectedIndexChanged(MonthPickerJ, e);
                 return;
             }
-            var edt = new EtGrDate(FerenjiDay, FerenjiMonth, FerenjiYear);
-            etDate = EtGrDate.ToEth(edt);
+            etDate = EtGrDate.ToEth(new EtGrDate(FerenjiDay, FerenjiMonth, FerenjiYear));
             // The Ethiopian handlers are detached while SetHabeshaDate moves those pickers, so
             // the moves do not convert back into the Gregorian row. AddEvent must always follow.
             RemoveEvent();
@@ -609,7 +601,7 @@ namespace EvveTix
             PopulateFerenjiDate();
             var selectedMonth = ((EletMeqeyeriControl)sender)?.SelectedItem?.ToString();
             // Zero month stops here, before the day list is rebuilt or a date is converted.
-            if ((FerenjiMonth) == 0)
+            if (FerenjiMonth == 0)
             {
                 return;
             }
@@ -636,7 +628,7 @@ namespace EvveTix
                 dayPickerJ.ItemsSource = dayList;
                 // Keeps the previous day position; past the month's end the picker clamps it to the
                 // last day. A kept day of 0 falls back to the first day.
-                dayPickerJ.SelectedIndex = previousDay >= 1 ? previousDay - 1 : 0; ;
+                dayPickerJ.SelectedIndex = previousDay >= 1 ? previousDay - 1 : 0;
             }
             else if (thirtyOne.Contains(FerenjiMonth))
             {
@@ -647,7 +639,7 @@ namespace EvveTix
                 }
                 dayPickerJ.ItemsSource = null;
                 dayPickerJ.ItemsSource = dayList;
-                dayPickerJ.SelectedIndex = previousDay >= 1 ? previousDay - 1 : 0; ;
+                dayPickerJ.SelectedIndex = previousDay >= 1 ? previousDay - 1 : 0;
             }
             else if (thirty.Contains(FerenjiMonth))
             {
@@ -658,10 +650,9 @@ namespace EvveTix
                 }
                 dayPickerJ.ItemsSource = null;
                 dayPickerJ.ItemsSource = dayList;
-                dayPickerJ.SelectedIndex = previousDay >= 1 ? previousDay - 1 : 0; ;
+                dayPickerJ.SelectedIndex = previousDay >= 1 ? previousDay - 1 : 0;
             }
-            var edt = new EtGrDate(FerenjiDay, FerenjiMonth, FerenjiYear);
-            etDate = EtGrDate.ToEth(edt);
+            etDate = EtGrDate.ToEth(new EtGrDate(FerenjiDay, FerenjiMonth, FerenjiYear));
             // Same detach, set, reattach sequence as the Gregorian year handler.
             RemoveEvent();
             SetHabeshaDate();
@@ -676,13 +667,12 @@ namespace EvveTix
             var selectedDay = ((EletMeqeyeriControl)sender)?.SelectedItem?.ToString();
             int.TryParse(selectedDay, out var day);
             // Zero day stops here, so no incomplete date reaches ToEth.
-            if ((FerenjiDay) == 0)
+            if (FerenjiDay == 0)
             {
                 return;
             }
             FerenjiDay = day;
-            var edt = new EtGrDate(FerenjiDay, FerenjiMonth, FerenjiYear);
-            etDate = EtGrDate.ToEth(edt);
+            etDate = EtGrDate.ToEth(new EtGrDate(FerenjiDay, FerenjiMonth, FerenjiYear));
             // Same detach, set, reattach sequence as the Gregorian year handler.
             RemoveEvent();
             SetHabeshaDate();

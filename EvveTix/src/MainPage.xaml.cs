@@ -58,7 +58,7 @@ namespace EvveTix
              * If this is not 9990 the project builds well but after sometimes it will throw too many 
              * records are being bound exception
             */
-            for (int year = 1; year < (SelectedYear + (9990 - SelectedYear)); year++)
+            for (int year = 1; year < 9990; year++)
                 listYears.Add(year);
             var eletMeqeyeriControl = new EletMeqeyeriControl
             {
@@ -192,7 +192,7 @@ namespace EvveTix
             bahreHasabDetails.AtswamatYearly.ForEach(x =>
                 {
                     lblBeal[i].Text = x.Value;
-                    var date = x.Key.ToString().Split('/');
+                    var date = x.Key.Split('/');
                     // A part that fails to parse becomes 0. In that case the conversion is
                     // skipped, and the date label shows an empty pair of parentheses. The key text
                     // is expected to have three '/'-separated parts: day, month, year.

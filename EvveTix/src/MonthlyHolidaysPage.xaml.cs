@@ -32,7 +32,7 @@ namespace EvveTix
                 RowSpacing = 1
             };
 
-            if (Xamarin.Forms.Device.RuntimePlatform == Device.iOS)
+            if (Device.RuntimePlatform == Device.iOS)
             {
                 grdMonthly.SetDynamicResource(BackgroundColorProperty, "background");
             }
@@ -122,7 +122,7 @@ namespace EvveTix
                         String strGrigdate = "(" + EtGrDate.ToGrig(new EtGrDate(monthlyCounter, etDate.Month, etDate.Year)).GrigDate.ToShortDateString() + ")";
                         // Unlike strdate, this key is not zero-padded. Day 5 of month 1 in 2016
                         // gives "5/1/2016", and the AtswamatYearly keys must use the same form.
-                        var key = String.Format("{0}/{1}/{2}", monthlyCounter.ToString(), etDate.Month.ToString(), etDate.Year);
+                        var key = String.Format("{0}/{1}/{2}", monthlyCounter, etDate.Month, etDate.Year);
                         String strAtswamat = String.Empty;
                         {
                             // A day without an entry keeps an empty fasting text; the check avoids

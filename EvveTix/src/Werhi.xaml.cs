@@ -43,7 +43,7 @@ namespace EvveTix
             {
                 Content=new StackLayout()
                 {
-                    Padding = new Thickness (5, Device.RuntimePlatform == "iOS" ? 5 : 5,  5, 5),
+                    Padding = new Thickness (5, 5,  5, 5),
                     Children =
                     {
                         calendar

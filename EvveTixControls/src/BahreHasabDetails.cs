@@ -154,8 +154,7 @@ namespace EvveTix.Controls
 
         private bool ValidMeqi_Abektie()
         {
-            if (Abektie + Metqi == 30) { return true; }
-            return false;
+            return Abektie + Metqi == 30;
         }
 
 
@@ -174,7 +173,7 @@ namespace EvveTix.Controls
                 // The calendar type numbers Sunday as 7, while DayOfWeek numbers it 0, so 7 is
                 // mapped to 0 before the name lookup.
                 int firstDayOfWeek = first.GetDayOfWeekEt == 7 ? 0 : first.GetDayOfWeekEt;
-                nenewieTewsak = Tewsake[((System.DayOfWeek)firstDayOfWeek).ToString()];
+                nenewieTewsak = Tewsake[((DayOfWeek)firstDayOfWeek).ToString()];
 
                 nenewieMonth = 5;
 
@@ -182,7 +181,7 @@ namespace EvveTix.Controls
 
                 EtGrDate first = new EtGrDate(Metqi, 02, zemene_haddis);
                 int firstDayOfWeek =  first.GetDayOfWeekEt == 7 ? 0 :first.GetDayOfWeekEt;
-                nenewieTewsak = Tewsake[((System.DayOfWeek)firstDayOfWeek).ToString()];
+                nenewieTewsak = Tewsake[((DayOfWeek)firstDayOfWeek).ToString()];
 
                 Console.WriteLine("October and Nenewie is on ለካቲት");
                 nenewieMonth = 6;
@@ -208,7 +207,7 @@ namespace EvveTix.Controls
             ErgetTewsak= 18;
             PreklitosTewsak = 28;
             HawariatTewsak = 29;
-            TsomeDehanene =  1; ;
+            TsomeDehanene =  1;
 
             // Day offsets counted from the Nineveh fast, aligned by index with TsomeNames; both
             // lists must keep the same length and order.
@@ -220,10 +219,10 @@ namespace EvveTix.Controls
 
 
             EtGrDate NewYear_OfTheCurrentZemenHaddis = new EtGrDate(1, 1, zemene_haddis);
-            AtswamatYearly.Add($"{NewYear_OfTheCurrentZemenHaddis.Day}/{NewYear_OfTheCurrentZemenHaddis.Month}/{NewYear_OfTheCurrentZemenHaddis.Year.ToString()}".Trim(), "ሓዱሽ ዓምት- New Year ");
+            AtswamatYearly.Add($"{NewYear_OfTheCurrentZemenHaddis.Day}/{NewYear_OfTheCurrentZemenHaddis.Month}/{NewYear_OfTheCurrentZemenHaddis.Year}", "ሓዱሽ ዓምት- New Year ");
 
             EtGrDate MeskelEnkereHuway = new EtGrDate(17, 1, zemene_haddis);
-            AtswamatYearly.Add($"{MeskelEnkereHuway.Day}/{MeskelEnkereHuway.Month}/{MeskelEnkereHuway.Year.ToString()}".Trim(), "መስቀል -   True Cross");
+            AtswamatYearly.Add($"{MeskelEnkereHuway.Day}/{MeskelEnkereHuway.Month}/{MeskelEnkereHuway.Year}", "መስቀል -   True Cross");
 
             //Gregorian you just change the year , but remember day and month is of new Christmas
             EtGrDate ChristSBDay = new EtGrDate(7, 1, zemene_haddis + 8);
@@ -235,8 +234,8 @@ namespace EvveTix.Controls
             EtGrDate NabiatFastEt = EtGrDate.ToEth(new EtGrDate(NabiatFastStart.Day, NabiatFastStart.Month, NabiatFastStart.Year));
 
 
-            AtswamatYearly.Add($"{NabiatFastEt.Day}/{NabiatFastEt.Month}/{NabiatFastEt.Year.ToString ()}".Trim(), "ፆመ ነቢያት(ናይ ገና ፆም) -");
-            AtswamatYearly.Add($"{christSBDayEt.Day}/{christSBDayEt.Month}/{christSBDayEt.Year.ToString ()}".Trim(), "ልደት - Christmas");
+            AtswamatYearly.Add($"{NabiatFastEt.Day}/{NabiatFastEt.Month}/{NabiatFastEt.Year}", "ፆመ ነቢያት(ናይ ገና ፆም) -");
+            AtswamatYearly.Add($"{christSBDayEt.Day}/{christSBDayEt.Month}/{christSBDayEt.Year}", "ልደት - Christmas");
 
             // Epiphany key is written directly and zero-pads the year to four digits, unlike the
             // other keys; keys built a different way may not match when looked up.
@@ -262,9 +261,7 @@ namespace EvveTix.Controls
             EtGrDate tsomGrd = EtGrDate.ToGrig(tsomeNenewie);
             DateTime IninewieDate = new DateTime(tsomGrd.Year , tsomGrd.Month, tsomGrd.Day);
             DateTime afterDays = IninewieDate.AddDays(daysFromNenewie );
-            EtGrDate Ginami_Tsom = EtGrDate.ToEth(new EtGrDate(afterDays.Day, afterDays.Month, afterDays.Year));
-
-            return Ginami_Tsom;
+            return EtGrDate.ToEth(new EtGrDate(afterDays.Day, afterDays.Month, afterDays.Year));
 
         }
 

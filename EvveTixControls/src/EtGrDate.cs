@@ -154,27 +154,27 @@ namespace EvveTix.Controls
                 case 2:
                     return "ጥቅምቲ";
                 case 3:
-                    return "ሕዳር"; ;
+                    return "ሕዳር";
                 case 4:
-                    return "ታሕሳስ"; ;
+                    return "ታሕሳስ";
                 case 5:
-                    return "ጥሪ"; ;
+                    return "ጥሪ";
                 case 6:
-                    return "ለካቲት"; ;
+                    return "ለካቲት";
                 case 7:
-                    return "መጋቢት"; ;
+                    return "መጋቢት";
                 case 8:
                     return "ሚያዝያ";
                 case 9:
-                    return "ግንቦት"; ;
+                    return "ግንቦት";
                 case 10:
                     return "ሰነ";
                 case 11:
-                    return "ሓምለ"; ;
+                    return "ሓምለ";
                 case 12:
-                    return "ነሓሰ"; ;
+                    return "ነሓሰ";
                 case 13:
-                    return "ጳጉሜን"; ;
+                    return "ጳጉሜን";
                 default: return "";
             }
         }
@@ -311,11 +311,11 @@ namespace EvveTix.Controls
         /// </summary>
         public static bool IsLeapYearEt(int y)
         {
-            return y % 4 == 3 ? true : false;
+            return y % 4 == 3;
         }
         public static bool IsLeapYearGr(int y)
         {
-            return y % 4 == 0 && y % 100 != 0 || y % 400 == 0 ? true : false;
+            return y % 4 == 0 && y % 100 != 0 || y % 400 == 0;
         }
         /// <summary>
         /// 0 to 11

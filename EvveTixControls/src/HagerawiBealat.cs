@@ -40,8 +40,8 @@ namespace EvveTix.Controls
             grdate = grdate.AddDays(-44);
             var date = EtGrDate.ToEth(etdate);
             EtGrDate fast = EtGrDate.ToEth(new EtGrDate(grdate.Day, grdate.Month, grdate.Year));
-            Bealat.Add($"{fast.Day}/{fast.Month}/{fast.Year}".Trim(), "ፆመ ነቢያት(ናይ ገና ፆም) -");
-            Bealat.Add($"{date.Day}/{date.Month}/{date.Year}".Trim(), "ልደት - Christmas");
+            Bealat.Add($"{fast.Day}/{fast.Month}/{fast.Year}", "ፆመ ነቢያት(ናይ ገና ፆም) -");
+            Bealat.Add($"{date.Day}/{date.Month}/{date.Year}", "ልደት - Christmas");
             Bealat.Add("11/5/" + Year.ToString("0000"), "ጥምቀት   -  Epiphany");
             // Each guarded entry starts the year after its threshold, e.g. Year > 1966 first
             // appears in 1967.
@@ -86,11 +86,10 @@ namespace EvveTix.Controls
             // holiday on the same day keeps the key.
             KeyValuePair<string, string> val = bahreHasabDetails.AtswamatYearly.FirstOrDefault(x => x.Value == "ፆመ ኣርብዓ-Great Lent");
             string[] sp = val.Key.Split('/');
-            int d = int.Parse(sp[0].ToString());
-            int m = int.Parse(sp[1].ToString());
-            int y = int.Parse(sp[2].ToString());
+            int d = int.Parse(sp[0]);
+            int m = int.Parse(sp[1]);
+            int y = int.Parse(sp[2]);
             EtGrDate gr = EtGrDate.ToGrig(new EtGrDate(d, m, y));
-            gr = EtGrDate.ToGrig(new EtGrDate(d, m, y));
             DateTime date1 = new DateTime(gr.Year, gr.Month, gr.Day);
             // Searches the week before the start of Great Lent for its Sunday, which gets
             // lentSundays[0].
@@ -98,8 +97,7 @@ namespace EvveTix.Controls
             for (int n = 0; n < 7; n++)
             {
                 EtGrDate datem = EtGrDate.ToEth(new EtGrDate(date1.Day, date1.Month, date1.Year));
-                // DayOfWeek 0 is Sunday.
-                if ((int)date1.DayOfWeek == 0 && !Bealat.ContainsKey($"{datem.Day}/{datem.Month}/{datem.Year}"))
+                if (date1.DayOfWeek == DayOfWeek.Sunday && !Bealat.ContainsKey($"{datem.Day}/{datem.Month}/{datem.Year}"))
                 {
                     Bealat.Add($"{datem.Day}/{datem.Month}/{datem.Year}", lentSundays[0]);
                     break;
@@ -118,7 +116,7 @@ namespace EvveTix.Controls
                 if (d < 31)
                 {
                     gr = EtGrDate.ToGrig(new EtGrDate(d, m, y));
-                    if ((int)gr.GrigDate.DayOfWeek == 0)
+                    if (gr.GrigDate.DayOfWeek == DayOfWeek.Sunday)
                     {
                         if (!Bealat.ContainsKey($"{d}/{m}/{y}"))
                         {

@@ -1,6 +1,5 @@
 using Android.Content;
 using Android.Gms.Ads;
-using Android.Widget;
 using EvveTix.Controls;
 using EvveTix.Droid.Helper;
 using Xamarin.Forms;
@@ -34,8 +33,6 @@ namespace EvveTix.Droid.Helper
             adview = new AdView(Context);
             adview.AdSize = GetAdSize(adControlView.Size);
             adview.AdUnitId = adControlView.adUnitID;
-            // These layout parameters are never applied to the ad view.
-            LinearLayout.LayoutParams @params = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.WrapContent);
             AdRequest request = new AdRequest.Builder().Build();
 
             // The request is issued as soon as the view is created, before it is attached to the

@@ -42,16 +42,4 @@ namespace Android.Widget
         {
         }
     }
-
-    public class LinearLayout
-    {
-        public class LayoutParams
-        {
-            public const int WrapContent = -2;
-
-            public LayoutParams(int width, int height)
-            {
-            }
-        }
-    }
 }
